@@ -32,6 +32,8 @@ public partial class IntroCameraScript : MonoBehaviour
 		// Both flags are read once from the shared settings at start.
 		FirstLoad = ApplicationModel.firstload;
 		FreeVersion = ApplicationModel.freeversion;
+		// Only the first load of the intro in a run flies in.
+		ApplicationModel.firstload = false;
 		
 		Debug.Log("FirstLoad: " + FirstLoad);
 		Debug.Log("Free Version: " + FreeVersion);

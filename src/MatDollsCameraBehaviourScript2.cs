@@ -54,7 +54,7 @@ public class MatDollsCameraBehaviourScript2 : MonoBehaviour {
 	
 	IEnumerator MyUpdate () {
 
-		touchSystem.CaptureTouchInput(camera);
+		touchSystem.CaptureTouchInputLoop(camera);
 		touchSystem.AddMouseTouch(camera);
 
 		foreach (TouchSystem.TouchData touchData in touchSystem.touchdata.Values) {

@@ -1,0 +1,66 @@
+using UnityEngine;
+using Xunit;
+
+public class LibraryTests
+{
+	[Fact]
+	public void KeyTableEntersItsFirstStateOnTheFirstExecuteAndLogsAnEventWithNoTransition()
+	{
+		Play.Run("blocks");
+		var key = new GameObject("k_c4");
+		key.AddComponent<Renderer>().material.color = Color.black;
+		key.AddComponent<AudioSource>();
+		var piano = key.AddComponent<PianoKeyScript>();
+		Play.Do("wait 0.1");
+		Assert.Equal(Color.white, key.renderer.material.color);
+
+		Assert.Contains("[error] k_c4: no transition for 'Key Released' from 'UP'", Play.Capture(piano.Action_KeyReleased));
+		Play.Capture(piano.Action_KeyPressed);
+		Assert.Equal(Color.red, key.renderer.material.color);
+	}
+
+	[Fact]
+	public void AnEventWithNoTransitionIsQuietWhenErrorsAreOff()
+	{
+		var fsm = new FSMSystem<object>(this) { ErrorOnFailedTransition = false };
+		fsm.AddState(new FSMState<object>(0, "only"));
+		Assert.Equal("", Play.Capture(() => fsm.FireEvent(new FSMEvent(1, "unknown"))));
+	}
+
+	[Fact]
+	public void MousePhasesFollowTheButtonAndTheObjectUnderIt()
+	{
+		Play.Run("blocks");
+		var camera = new GameObject("MainCamera").AddComponent<Camera>();
+		camera.transform.position = new Vector3(0, 0, -10);
+		var box = new GameObject("box");
+		box.AddComponent<BoxCollider>();
+		var touches = new TouchSystem();
+		System.Func<float, bool, TouchSystem.TouchData> frame = (x, down) =>
+		{
+			Host.SetMouse(x, 384, down);
+			Host.Frame();
+			touches.CaptureTouchInputLoop(camera);
+			touches.AddMouseTouch(camera);
+			return touches.touchdata.Count > 0 ? touches.touchdata[-99] : null;
+		};
+
+		var touch = frame(512, true);
+		Assert.Equal(TouchPhase.Began, touch.currentphase);
+		Assert.Same(box, touch.currentGameobject);
+		Assert.Equal(0f, touch.rayCastHit.point.x, 3);
+		Assert.Equal(-0.5f, touch.rayCastHit.point.z, 3);
+		for (int i = 0; i < 20; i++) frame(512, true);
+		Assert.Equal(TouchPhase.Began, touch.currentphase);
+		for (int i = 0; i < 10; i++) frame(512, true);
+		Assert.Equal(TouchPhase.Stationary, touch.currentphase);
+		frame(900, true);
+		Assert.Equal(TouchPhase.Moved, touch.currentphase);
+		Assert.True(touch.objectChanged);
+		Assert.Null(touch.currentGameobject);
+		Assert.Same(box, touch.previousGameobject);
+		frame(900, false);
+		Assert.Equal(TouchPhase.Ended, touch.currentphase);
+		Assert.Null(frame(900, false));
+	}
+}
