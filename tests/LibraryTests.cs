@@ -63,4 +63,31 @@ public class LibraryTests
 		Assert.Equal(TouchPhase.Ended, touch.currentphase);
 		Assert.Null(frame(900, false));
 	}
+
+	[Fact]
+	public void AngleDirTellsTheSideAndThePositionLogsShowTwoDecimals()
+	{
+		Assert.Equal(1f, UtilScript.AngleDir(Vector3.forward, Vector3.right, Vector3.up));
+		Assert.Equal(-1f, UtilScript.AngleDir(Vector3.forward, -Vector3.right, Vector3.up));
+		Assert.Equal(0f, UtilScript.AngleDir(Vector3.forward, Vector3.forward * 2, Vector3.up));
+
+		Play.Run("blocks");
+		var eye = new GameObject("eye");
+		eye.transform.position = new Vector3(1, 2.5f, -3);
+		var output = Play.Capture(() => UtilScript.PrintObjectPostionFull(eye));
+		Assert.Contains("eye : X:1.00  Y:2.50  Z:-3.00", output);
+		Assert.Contains("eye forward {0} : X:0.00  Y:0.00  Z:1.00", output);
+	}
+
+	[Fact]
+	public void SyncNamesRegisterOnceAndIntsCompareByValue()
+	{
+		var sync = new SyncSystem();
+		sync.AddSync("push", 1);
+		Assert.Throws<System.ArgumentException>(() => sync.AddSync("push", 2));
+		Assert.True(sync.OK("push") && sync.RunOnce("other") && sync.TimeElapsed("push"));
+
+		var ints = new System.Collections.Generic.HashSet<int>(new IntEqualityComparer()) { 3, 3, 4 };
+		Assert.Equal(2, ints.Count);
+	}
 }
