@@ -13,6 +13,7 @@ static class Play
 		return Capture(() =>
 		{
 			Time.timeScale = 1f;
+			Host.SetMouse(0, 0, false);
 			Player.Start(scene);
 			foreach (var command in commands) Player.Run(command, false);
 		});
