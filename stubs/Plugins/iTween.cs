@@ -15,7 +15,7 @@ public class iTween : MonoBehaviour
 	Kind kind;
 	Hashtable args;
 	bool running;
-	float clock;
+	float clock, eased;
 	Vector3 from, to;
 
 	public static Hashtable Hash(params object[] args)
@@ -137,8 +137,11 @@ public class iTween : MonoBehaviour
 		switch (kind)
 		{
 			case Kind.Move:
-			case Kind.MoveBy:
 				transform.position = Vector3.Lerp(from, to, e);
+				break;
+			case Kind.MoveBy:
+				transform.position += (to - from) * (e - eased);
+				eased = e;
 				break;
 			case Kind.Rotate:
 				transform.eulerAngles = new Vector3(from.x + Mathf.DeltaAngle(from.x, to.x) * e,
