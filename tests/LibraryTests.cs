@@ -8,7 +8,7 @@ public class LibraryTests
 	{
 		Play.Run("blocks");
 		var key = new GameObject("k_c4");
-		key.AddComponent<Renderer>().material.color = Color.black;
+		key.AddComponent<Renderer>().material.color = Color.green;
 		key.AddComponent<AudioSource>();
 		var piano = key.AddComponent<PianoKeyScript>();
 		Play.Do("wait 0.1");
