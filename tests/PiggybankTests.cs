@@ -47,9 +47,10 @@ public class PiggybankTests
 		Assert.Contains("3 coins eaten from max 3", output);
 		Assert.Null(GameObject.Find("Coin(Clone)"));
 		Thread.Sleep(260);
-		Assert.DoesNotContain("coin move started", Play.Do("tap TouchPot"));
+		var tap = Play.Do("tap TouchPot");
+		Assert.DoesNotContain("coin move started", tap);
 
-		Assert.Matches("^(Coin Enter,(Yum Yum|Tasty),?){3}$", Sounds(output + Until("Burst Fun!!!!")));
+		Assert.Matches("^(Coin Enter,(Yum Yum|Tasty),?){3}$", Sounds(output + tap + Until("Burst Fun!!!!")));
 		Assert.True(pig.localScale.x > 1.2f && pig.localScale.z > 1.25f);
 		Assert.Equal(0.5f, Time.timeScale);
 
