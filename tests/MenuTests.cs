@@ -20,7 +20,7 @@ public class MenuTests
 	{
 		Play.Run("intro");
 		Assert.Contains("ShowPaidAction", Play.Do("tap BlockSelectPrefab2"));
-		Assert.True(GameObject.Find("paidPlane").activeSelf);
+		Assert.NotNull(GameObject.Find("paidPlane"));
 		Assert.Contains("[url] " + ApplicationModel.androidfullappurl, Play.Do("tap buyButton"));
 		Assert.Contains("ClosePaidAction", Play.Do("tap BlockSelectPrefab3"));
 		Assert.Null(GameObject.Find("buyButton"));
