@@ -33,7 +33,7 @@ static partial class Scenes
 		Box("CubeFloorCollider", Pig(0, -0.5f, 4), new Vector3(16, 1, 16)).transform.rotation = pig.transform.rotation;
 		Box("TouchPot", Pig(-2.5f, 0.4f, 1), new Vector3(1, 0.8f, 1));
 		for (int i = 0; i < 4; i++)
-			Box("CoinActive" + (i + 1), Pig(-2.4f + 1.6f * i, 0.05f, 3), new Vector3(0.6f, 0.1f, 0.6f)).AddComponent<Rigidbody>();
+			Box("coinactive" + (i + 1), Pig(-2.4f + 1.6f * i, 0.05f, 3), new Vector3(0.6f, 0.1f, 0.6f)).AddComponent<Rigidbody>();
 		piggy.CoinStartTarget = Obj("CoinStartTarget", Pig(-2.5f, 1, 1)).transform;
 		piggy.CoinEndTarget = Obj("CoinEndTarget", new Vector3(0, 1.9f, 0)).transform;
 

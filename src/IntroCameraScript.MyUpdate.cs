@@ -41,7 +41,7 @@ public partial class IntroCameraScript
 				}
 				else if (tile == 0 || (tile > 0 && !FreeVersion))
 				{
-					StartCoroutine(utilScript.FadeToLevel(tileScenes[tile]));
+					yield return StartCoroutine(utilScript.FadeToLevel(tileScenes[tile]));
 				}
 				else if (tile > 0)
 				{

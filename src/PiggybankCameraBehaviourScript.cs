@@ -151,7 +151,7 @@ public class PiggybankCameraBehaviourScript : MonoBehaviour
                 {
                     // The hit object is looked up again by name, so with duplicate names the first
                     // one found gets the force.
-                    GameObject clickedoncoin = GameObject.Find(touchdata.currentGameobject.name);
+                    GameObject clickedoncoin = GameObject.Find(nameunderfingertip);
 
                     clickedoncoin.rigidbody.AddForce(UnityEngine.Random.Range(-5, 5), UnityEngine.Random.Range(CoinJumpYForceMin, CoinJumpYForceMax), UnityEngine.Random.Range(-2, 2));
                     clickedoncoin.rigidbody.AddTorque(CoinJumpXTorque, 0, 0, ForceMode.VelocityChange);

@@ -25,8 +25,9 @@ public class MenuTests
 		Assert.Contains("ClosePaidAction", Play.Do("tap BlockSelectPrefab3"));
 		Assert.Null(GameObject.Find("buyButton"));
 
-		var output = Play.Do("tap BlockSelectPrefab1", "wait 1.9");
+		var output = Play.Do("tap BlockSelectPrefab1", "wait 0.5", "tap BlockSelectPrefab2", "tap BlockSelectPrefab1", "wait 1.3");
 		Assert.DoesNotContain("[load]", output);
+		Assert.DoesNotContain("ShowPaidAction", output);
 		Assert.True(Fade > 0.9f);
 		Assert.Contains("[load] piggybank", Play.Do("wait 0.2"));
 	}

@@ -73,9 +73,9 @@ public class PiggybankTests
 		Assert.Contains("[sound] Coin Tuh", Play.Do("collide CoinBurst(Clone) CubeFloorCollider"));
 		Assert.DoesNotContain("[sound]", Play.Do("collide CoinBurst(Clone) CoinBurst(Clone)"));
 
-		Play.Do("tap CoinActive2");
-		Assert.True(GameObject.Find("CoinActive2").rigidbody.velocity.y > 0f);
-		Assert.Equal(Vector3.zero, GameObject.Find("CoinActive1").rigidbody.velocity);
+		Play.Do("tap coinactive2");
+		Assert.True(GameObject.Find("coinactive2").rigidbody.velocity.y > 0f);
+		Assert.Equal(Vector3.zero, GameObject.Find("coinactive1").rigidbody.velocity);
 		Assert.Matches(@"\[sound\] Knock\s[\s\S]*\[sound\] Who's There", Play.Do("tap CubeFloorCollider"));
 
 		Play.Do("wait 4.8");
