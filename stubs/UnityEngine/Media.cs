@@ -70,7 +70,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2 }
+	public enum WrapMode { Once = 1, Loop = 2 }
 
 	public class AnimationClip : Object
 	{
@@ -135,8 +135,8 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		Material shared = new Material();
-		public Material material { get { return shared; } set { shared = value; } }
-		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
+		public Material material { get { return shared; } }
+		public Bounds bounds { get { return new Bounds(transform.lossyScale); } }
 
 		internal override Component CloneEngineComponent()
 		{

@@ -1,20 +1,17 @@
 // Stand-in for the engine's physics: box-shaped colliders for raycasts, rigidbodies integrated with
-// drag each frame (no gravity, no collision detection), and the Collision data the host delivers.
+// angular drag each frame (no gravity, no collision detection), and the Collision data the host delivers.
 using System.Linq;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+	public enum ForceMode { Force, VelocityChange }
 
 	public class Collider : Component
 	{
 		public bool enabled = true;
 	}
 
-	public class BoxCollider : Collider
-	{
-		public Vector3 size = Vector3.one;
-	}
+	public class BoxCollider : Collider { }
 
 	public struct RaycastHit
 	{
@@ -40,9 +37,8 @@ namespace UnityEngine
 
 		static bool HitBox(Ray ray, Collider c, out float hit)
 		{
-			var box = c as BoxCollider;
 			var t = c.transform;
-			var half = Vector3.Scale(t.lossyScale, box != null ? box.size : Vector3.one) * 0.5f;
+			var half = t.lossyScale * 0.5f;
 			var inverse = Quaternion.Inverse(t.rotation);
 			var o = inverse * (ray.origin - t.position);
 			var d = inverse * ray.direction;
@@ -69,7 +65,7 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity, angularVelocity;
-		public float mass = 1f, drag, angularDrag = 0.05f;
+		public float mass = 1f, angularDrag = 0.05f;
 		public bool isKinematic;
 		Vector3 force, torque;
 
@@ -96,7 +92,7 @@ namespace UnityEngine
 		internal void Step(float dt)
 		{
 			if (isKinematic) { force = torque = Vector3.zero; return; }
-			velocity = (velocity + force / mass * dt) * Mathf.Clamp01(1f - drag * dt);
+			velocity += force / mass * dt;
 			angularVelocity = (angularVelocity + torque / mass * dt) * Mathf.Clamp01(1f - angularDrag * dt);
 			force = torque = Vector3.zero;
 			transform.position += velocity * dt;
