@@ -61,8 +61,8 @@ public class MatDollsCameraBehaviourScript2 : MonoBehaviour {
 			touchData.DebugLogNow();
 			if (touchData.currentphase == TouchPhase.Began || touchData.currentphase == TouchPhase.Ended){
 				
+				clickindex = -1;
 				if (touchData.currentGameobject!=null){
-					clickindex = -1;
 					// clickindex stays -1 when the hit collider belongs to no pair. If two pairs
 					// share a collider, the later one wins.
 					for (int i=0; i < animationColliderPairs.Count; i++){

@@ -44,11 +44,17 @@ public class MatDollsTests
 	}
 
 	[Fact]
-	public void ATapOnNoDollStopsTheClipAndReturnsTheCameraToTheRoot()
+	public void ATapOnNoDollOrOnNothingStopsTheClipAndReturnsTheCameraToTheRoot()
 	{
 		Play.Run("matdolls", "tap doll1", "wait 1", "tap doll2");
 		Assert.True(Dolls.dollAnimationMaster.IsPlaying("doll2"));
 		Play.Do("down 512 40", "up");
+		Assert.False(Dolls.dollAnimationMaster.isPlaying);
+		Assert.Equal("MatdollRootObject", Dolls.followScript.target.name);
+
+		// A tap on empty space, where the ray hits nothing at all, does the same.
+		Play.Do("tap doll2", "wait 0.3");
+		Play.Do("down 512 760", "up");
 		Assert.False(Dolls.dollAnimationMaster.isPlaying);
 		Assert.Equal("MatdollRootObject", Dolls.followScript.target.name);
 	}
