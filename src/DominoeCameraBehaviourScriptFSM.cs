@@ -312,7 +312,8 @@ public class DominoeCameraBehaviourScriptFSM : MonoBehaviour {
 				
 				Debug.Log(string.Format("Dominoes Push Multiple: '{0}'",touch.currentGameobject.name));
 				
-				if (touch.currentGameobject.name.Trim() == "Domino(Clone)")
+				// Once a domino: on the frame the finger reaches it, not each frame it stays there.
+				if (touch.objectChanged && touch.currentGameobject.name.Trim() == "Domino(Clone)")
 				{
 					touch.currentGameobject.rigidbody.AddForce(-touch.currentGameobject.transform.forward * so.PushingForce);
 					

@@ -77,8 +77,7 @@ public partial class IntroCameraScript : MonoBehaviour
 		// The button has no style, so only the texture shows, at the bottom left.
 		if (GUI.Button(new Rect (borderpx,Screen.height - (height + borderpx), width, height), AboutTexture, GUIStyle.none)) 
 		{
-			iTween.CameraFadeTo(1,2);
-            Application.LoadLevel("about");
+			StartCoroutine(utilScript.FadeToLevel("about"));
 		}
 	}
 	

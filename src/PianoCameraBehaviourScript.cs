@@ -84,6 +84,7 @@ public class PianoCameraBehaviourScript : MonoBehaviour {
 				}
 				break;
 				
+			case TouchPhase.Canceled:
 			case TouchPhase.Ended:
 				if (touchData.currentGameobject!=null && touchData.currentGameobject.name.Substring(0,2)=="k_"){
 					PianoKeyScript keypressobject = (PianoKeyScript)touchData.currentGameobject.GetComponent(typeof(PianoKeyScript));

@@ -235,13 +235,13 @@ public class PiggybankCameraBehaviourScript : MonoBehaviour
                         angle = EyeAngleMax;
                     }
 
-                    // Both eyes get the same target so they roll together; the x and z used are
-                    // quaternion parts of the start rotation, not Euler angles.
-                    iTweenExtensions.RotateTo(eyeleftGameObject, new Vector3(eyeleftstartGameObject.transform.rotation.x, 250 + angle * anglelookleftright, eyeleftstartGameObject.transform.rotation.z), EyesRollTime, 0f);
+                    // Both eyes get the same target so they roll together, keeping the x and z of
+                    // the start rotation.
+                    iTweenExtensions.RotateTo(eyeleftGameObject, new Vector3(eyeleftstartGameObject.transform.eulerAngles.x, 250 + angle * anglelookleftright, eyeleftstartGameObject.transform.eulerAngles.z), EyesRollTime, 0f);
                     
-                    iTweenExtensions.RotateTo(eyerightGameObject, new Vector3(eyeleftstartGameObject.transform.rotation.x, 250 + angle * anglelookleftright, eyeleftstartGameObject.transform.rotation.z), EyesRollTime, 0f);
+                    iTweenExtensions.RotateTo(eyerightGameObject, new Vector3(eyeleftstartGameObject.transform.eulerAngles.x, 250 + angle * anglelookleftright, eyeleftstartGameObject.transform.eulerAngles.z), EyesRollTime, 0f);
 
-                    Debug.Log(string.Format("Eye Left Orig Rotation {0}", eyeleftstartGameObject.transform.rotation.y));
+                    Debug.Log(string.Format("Eye Left Orig Rotation {0}", eyeleftstartGameObject.transform.eulerAngles.y));
 
                     Debug.Log(string.Format("Angle Look LR {0}", angle * anglelookleftright));
 

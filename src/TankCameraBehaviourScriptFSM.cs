@@ -196,9 +196,7 @@ public class TankCameraBehaviourScriptFSM : MonoBehaviour
 			throw new Exception("Could not find CoreFSM on Tank Object");
 		}
 		
-		System.Random random2 = new System.Random();
-		
-		Vector3 initialAttackVector3 = Vector3.Lerp(TankAttackMovePointLeft.transform.position , TankAttackMovePointRight.transform.position ,    (float)random2.NextDouble() );
+		Vector3 initialAttackVector3 = Vector3.Lerp(TankAttackMovePointLeft.transform.position , TankAttackMovePointRight.transform.position ,    (float)random.NextDouble() );
 		
 		attackFSM.FsmVariables.FindFsmVector3("AttackMovePointVector3").Value = initialAttackVector3;
 		attackFSM.SendEvent("StartAttackEvent");

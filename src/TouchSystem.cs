@@ -58,7 +58,7 @@ public class TouchSystem
 		if(existingMouseTouch!=null)
 		{
 			//New position? then moving
-			newMouseTouch.deltaPosition= existingMouseTouch.position - newMouseTouch.position;
+			newMouseTouch.deltaPosition= newMouseTouch.position - existingMouseTouch.position;
 			newMouseTouch.currentphase=existingMouseTouch.currentphase;
 			if(Input.GetMouseButton(0))
 			{
@@ -67,9 +67,8 @@ public class TouchSystem
 				case TouchPhase.Moved:
 					//Has it been a moved event or a stationary event?
 					if(existingMouseTouch.position == newMouseTouch.position){
-						// The timer accumulates only while the position is unchanged and is not
-						// reset when the phase turns Stationary, so it carries into later holds
-						// until a move in the Moved phase zeroes it.
+						// The timer accumulates only while the position is unchanged; a move or a
+						// new press zeroes it.
 						stationerytimer=stationerytimer + newMouseTouch.deltaTime;
 						// Seconds threshold: 500 ms gives 0.5, so about 30 frames at 60 fps with
 						// the mouse still.
@@ -87,6 +86,7 @@ public class TouchSystem
 				case TouchPhase.Stationary:
 					if(existingMouseTouch.position != newMouseTouch.position)
 					{
+						stationerytimer=0;
 						newMouseTouch.currentphase=TouchPhase.Moved;
 					}
 					break;
@@ -122,6 +122,7 @@ public class TouchSystem
 		else if(Input.GetMouseButtonDown(0))
 		{
 			newMouseTouch.currentphase=TouchPhase.Began;
+			stationerytimer=0;
 			providemousetouch=true;
 		}
 		

@@ -33,13 +33,14 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void IntroAboutButtonAtTheBottomLeftLoadsAbout()
+	public void IntroAboutButtonAtTheBottomLeftFadesThenLoadsAbout()
 	{
 		Play.Run("intro");
 		Input.multiTouchEnabled = true;
-		Assert.Contains("[load] about", Play.Do("down 20 20", "up"));
+		Assert.DoesNotContain("[load]", Play.Do("down 20 20", "up", "wait 1.9"));
+		Assert.True(Fade > 0.9f);
+		Assert.Contains("[load] about", Play.Do("wait 0.2"));
 		Assert.False(Input.multiTouchEnabled);
-		Assert.Equal(0f, Fade);
 	}
 
 	[Fact]
