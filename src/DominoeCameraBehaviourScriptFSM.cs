@@ -213,7 +213,7 @@ public class DominoeCameraBehaviourScriptFSM : MonoBehaviour {
 					break;
 				case TouchPhase.Ended:
 					//user has finished drawing
-					Debug.Log(string.Format("Drawing TouchPhase.Ended"));
+					Debug.Log("Drawing TouchPhase.Ended");
 					// Needs strictly more than MinDrawDominoes; a shorter line stays in Drawing
 					// and the next drag extends it.
 					if(so.dominoes.Count > so.MinDrawDominoes)so.fsmSystem.FireEvent(so.DrawingComplete);

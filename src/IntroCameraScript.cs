@@ -39,7 +39,6 @@ public partial class IntroCameraScript : MonoBehaviour
 		Debug.Log("Free Version: " + FreeVersion);
 		
 		var fsm1 = gameObject.GetPlayMakerFsm();
-		var fsm2 = gameObject.GetPlayMakerFsmByName(string.Empty);
 		// FirstLoad picks the fly-in intro or skips it.
 		if (FirstLoad)
 		{

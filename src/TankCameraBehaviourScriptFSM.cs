@@ -186,9 +186,7 @@ public class TankCameraBehaviourScriptFSM : MonoBehaviour
 		
 		// Each tank keeps the move time current when it spawns; later kills speed up only new
 		// tanks.
-		float timetoset = this.TimeToMove;
-		
-		coreFSM.FsmVariables.FindFsmFloat("TimeToMoveFloat").Value = timetoset;
+		coreFSM.FsmVariables.FindFsmFloat("TimeToMoveFloat").Value = TimeToMove;
 		
 		
 		if(attackFSM == null)

@@ -36,7 +36,7 @@ public class TimedEventTest : MonoBehaviour
 		fsmSystem.AddEvent(PushingComplete);
 
 		//test timed callback
-		Invoke("PushingCompleted", 1/1);
+		Invoke("PushingCompleted", 1);
 
 		// Each coroutine runs on its own, so the two 1000 ms callbacks and the Invoke all land
 		// near the one-second mark in no set order.

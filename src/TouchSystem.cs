@@ -72,7 +72,7 @@ public class TouchSystem
 						stationerytimer=stationerytimer + newMouseTouch.deltaTime;
 						// Seconds threshold: 500 ms gives 0.5, so about 30 frames at 60 fps with
 						// the mouse still.
-						if(stationerytimer > (float)((float)PauseForStationeryMs/(float)1000))
+						if(stationerytimer > PauseForStationeryMs/1000f)
 						{
 							newMouseTouch.currentphase=TouchPhase.Stationary;
 						}
@@ -94,7 +94,7 @@ public class TouchSystem
 					if(existingMouseTouch.position == newMouseTouch.position)
 					{
 						stationerytimer=stationerytimer + newMouseTouch.deltaTime;
-						if(stationerytimer > (float)((float)PauseForStationeryMs/(float)1000))
+						if(stationerytimer > PauseForStationeryMs/1000f)
 						{
 							newMouseTouch.currentphase=TouchPhase.Stationary;
 						}
@@ -207,7 +207,7 @@ public class TouchSystem
 		//Find Collisions
 		if (Physics.Raycast(ray, out hit)) {
             thisGameObject = hit.collider.gameObject;
-			touchPositionHistory.touchhitpoint = new Vector3(hit.point.x, hit.point.y, hit.point.z);
+			touchPositionHistory.touchhitpoint = hit.point;
 			touch.rayCastHit = hit;
         }
 		
@@ -220,7 +220,7 @@ public class TouchSystem
         }
 
 		//create history record
-		touchPositionHistory.position=new Vector2(newtouch.position.x,newtouch.position.y); 
+		touchPositionHistory.position=newtouch.position;
 		touchPositionHistory.Time=Time.time;
 		touch.AddHistory(touchPositionHistory);
 		// Added only once; later calls mutate the stored instance in place.
