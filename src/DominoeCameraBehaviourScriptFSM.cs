@@ -181,9 +181,9 @@ public class DominoeCameraBehaviourScriptFSM : MonoBehaviour {
 					if(touch.currentGameobject!=null && touch.currentGameobject.name.ToLower()=="plane" 
 						&& Vector3.Distance(actualpoint, so.lastDominoPosition) > so.DistanceBetweenDominoes)
 					{	
-						// Converts radians to degrees; atan2 of the x and z deltas gives the yaw
-						// from the last domino, so a step along +x yields 90.
-						var anglebetweencollisionpoints = 57.29578f * Mathf.Atan2(actualpoint.x - so.lastDominoPosition.x, actualpoint.z - so.lastDominoPosition.z);		
+						// Atan2 of the x and z deltas gives the yaw from the last domino, so a step
+						// along +x yields 90.
+						var anglebetweencollisionpoints = Mathf.Rad2Deg * Mathf.Atan2(actualpoint.x - so.lastDominoPosition.x, actualpoint.z - so.lastDominoPosition.z);		
 						// Spawns slightly above the hit point so the piece does not start inside
 						// the floor.
 						var actualpointoffset = actualpoint + (Vector3.up * 0.1f);

@@ -38,20 +38,20 @@ public partial class IntroCameraScript : MonoBehaviour
 		Debug.Log("FirstLoad: " + FirstLoad);
 		Debug.Log("Free Version: " + FreeVersion);
 		
-		var fsm1 = gameObject.GetPlayMakerFsm();
+		var introFsm = gameObject.GetPlayMakerFsm();
 		// FirstLoad picks the fly-in intro or skips it.
 		if (FirstLoad)
 		{
-			if (fsm1!=null)
+			if (introFsm!=null)
 			{
-				fsm1.SendEvent("FlyInEvent");
+				introFsm.SendEvent("FlyInEvent");
 			}
 		}
 		else
 		{
-			if (fsm1!=null)
+			if (introFsm!=null)
 			{
-				fsm1.SendEvent("NoFlyInEvent");
+				introFsm.SendEvent("NoFlyInEvent");
 			}
 		}
 		

@@ -169,20 +169,20 @@ public class TankCameraBehaviourScriptFSM : MonoBehaviour
 	{
 		System.Random random = new System.Random();
 		// Next(0,100) gives 0 to 99, so below 50 chooses left half the time.
-		float randomdoubled = random.Next(0,100);
+		float randomside = random.Next(0,100);
 		
 		Vector3 spawnpoint =TankSpawnPointRight.transform.position;
-		if(randomdoubled<50)
+		if(randomside<50)
 		{
 			spawnpoint = TankSpawnPointLeft.transform.position;
 		}
 		
 		
-		GameObject controlBehaviourDemoGameObject  = 
+		GameObject spawnedTankGameObject  = 
 			(GameObject)Instantiate(TankGameObject, spawnpoint, Quaternion.identity);
 		
-		PlayMakerFSM attackFSM = controlBehaviourDemoGameObject.GetPlayMakerFsmByName("AttackFSM");
-		PlayMakerFSM coreFSM = controlBehaviourDemoGameObject.GetPlayMakerFsmByName("CoreFSM");
+		PlayMakerFSM attackFSM = spawnedTankGameObject.GetPlayMakerFsmByName("AttackFSM");
+		PlayMakerFSM coreFSM = spawnedTankGameObject.GetPlayMakerFsmByName("CoreFSM");
 		
 		// Each tank keeps the move time current when it spawns; later kills speed up only new
 		// tanks.
@@ -254,7 +254,7 @@ public class TankCameraBehaviourScriptFSM : MonoBehaviour
 		
 		System.Random random = new System.Random();
 		// Next excludes its upper bound, so equal min and max of 100 give exactly 100.
-		float randomdoubled = random.Next(TankForceMin,TankForceMax);
+		float randomforce = random.Next(TankForceMin,TankForceMax);
 		
 		// should tank get removed in the behaviour script - but needs to finish movement first
 		
@@ -263,7 +263,7 @@ public class TankCameraBehaviourScriptFSM : MonoBehaviour
 			// The physics body is added once, so a second destroy call adds no second kick.
 			tankGameObject.AddComponent<Rigidbody>();
 			// Pushing slightly off centre makes the tank tumble as well as lift.
-			tankGameObject.rigidbody.AddForceAtPosition( tankGameObject.transform.up* randomdoubled  , tankGameObject.transform.position + new Vector3(0.01f, 0.0f,0.01f));
+			tankGameObject.rigidbody.AddForceAtPosition( tankGameObject.transform.up* randomforce  , tankGameObject.transform.position + new Vector3(0.01f, 0.0f,0.01f));
 		}
 		
 		tankGameObject.FadeTo(0.0f,1.0f,0.0f);
